@@ -1,0 +1,24 @@
+using UnityEngine;
+using System.Collections;
+
+public class CFX_ShurikenThreadFix : MonoBehaviour {
+	
+	private ParticleSystem[] systems;
+	
+	void Awake () {
+		systems = GetComponentsInChildren<ParticleSystem>();
+		// Emission stays off until one frame has passed, then every child system restarts.
+		foreach(ParticleSystem ps in systems){
+			ps.enableEmission = false;
+		}
+		StartCoroutine("WaitFrame");
+	}
+	
+	IEnumerator WaitFrame () {
+		yield return null;		
+		foreach(ParticleSystem ps in systems){
+			ps.enableEmission = true;
+			ps.Play(true);
+		}
+	}
+}
