@@ -42,7 +42,7 @@ public class GamePlayGUI : MonoBehaviour {
     void Start () {
         perfectShotParticles.SetActive (false);
         goodShotParticles.SetActive (false);
-        if (Game.currentStage == Game.Stage.Practice) {
+        if (Game.currentStage == Game.StageType.PracticeStudio) {
             scoreBar.SetActive (false);
         }
 
@@ -57,7 +57,7 @@ public class GamePlayGUI : MonoBehaviour {
         tapToBeginGO.SetActive (false);
         
         // Practice starts immediately with no countdown.
-        if (Game.currentStage == Game.Stage.Practice) {
+        if (Game.currentStage == Game.StageType.PracticeStudio) {
             GameController.instance.StartGame ();
             TimeManager.instance.StartUpdatingTime ();
             MoveButtonGeneration.instance.StartGeneration ();
