@@ -44,7 +44,8 @@ static class Scenes
 		GameObject root = Root();
 		ScreenHandler screens = Add<ScreenHandler>(root);
 		BackKeyHandlers(root);
-		Add<AudioSource>(Go("Main Menu Music", root), "clip", Resources.Load<AudioClip>("Musics/main_menu"), "loop", true);
+		GameObject music = Go("Main Menu Music", root);
+		Add<AudioSource>(music, "clip", Resources.Load<AudioClip>("Musics/main_menu"), "loop", true);
 		GameObject particles = Go("Main Screen Particles", root);
 		Add<ParticleSystem>(particles);
 
@@ -57,8 +58,9 @@ static class Scenes
 		Button("Logo", menuPanel, 300, 250, menu.SelterexRayClicked);
 		GameObject settings = Go("Settings Panel", menuPanel, -300, -100);
 		settings.transform.localScale = Vector3.zero;
+		// The audio switch sits on the music, which stays active while the menu panel is hidden.
 		GameObject audio = Button("Audio", settings, 0, 60, menu.AudioButtonClicked);
-		AudioOnOffScript audioOnOff = Add<AudioOnOffScript>(audio, "audioOffSprite", Sprite("Audio Off", audio, "Audio Off").gameObject);
+		AudioOnOffScript audioOnOff = Add<AudioOnOffScript>(music, "audioOffSprite", Sprite("Audio Off", audio, "Audio Off").gameObject);
 		audio.GetComponent<UIButton>().onClick.Add(new EventDelegate(audioOnOff.OnAudioButtonClicked));
 		Button("Rate", settings, 0, 120, menu.RateButtonClicked);
 		Button("More Games", settings, 0, 180, menu.MoreGamesClicked);

@@ -40,7 +40,7 @@ public class PracticeStudioTimer : MonoBehaviour
 		// The studio starts out shown as disabled each tick and is only cleared when the cooldown
 		// has passed or everything is unlocked.
 		practiceStudioDisabledImage.SetActive(true);
-		if(timeSpan > coolDownTime || Game.IsEverythingAvailable()) {
+		if(timeSpan >= coolDownTime || Game.IsEverythingAvailable()) {
 			practiceStudioDisabledImage.SetActive(false);
 			timeText.gameObject.SetActive(false);
 			return;
