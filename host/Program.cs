@@ -75,8 +75,10 @@ public static class Host
 				Engine.Frame();
 				break;
 			case "alert":
-				if (Prime31.EtceteraAndroid.PressButton(arg)) Engine.Frame();
-				else Engine.Print("no open alert has a button " + arg);
+				Engine.Frame(() =>
+				{
+					if (!Prime31.EtceteraAndroid.PressButton(arg)) Engine.Print("no open alert has a button " + arg);
+				});
 				break;
 			case "net":
 				Application.internetReachability = arg == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -105,7 +107,9 @@ public static class Host
 		return null;
 	}
 
-	static void Click(string name)
+	static void Click(string name) { Engine.Frame(() => ClickNow(name)); }
+
+	static void ClickNow(string name)
 	{
 		var buttons = Engine.Objects.Where(o => o.name == name && o.GetComponent<UIButton>() != null).Reverse().ToList();
 		GameObject button = buttons.FirstOrDefault(b => WhyNotClickable(b) == null);
@@ -116,7 +120,6 @@ public static class Host
 		}
 		Engine.Print("clicked " + name);
 		EventDelegate.Execute(button.GetComponent<UIButton>().onClick);
-		Engine.Frame();
 	}
 
 	/// <summary>The active objects of the scene as a tree, with what a player sees of each.</summary>

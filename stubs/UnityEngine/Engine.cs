@@ -52,7 +52,8 @@ namespace UnityEngine
 			for (int i = 0; i < frames && !QuitRequested; i++) Frame();
 		}
 
-		public static void Frame()
+		/// <summary>One frame; input (the host's click) comes after the Start calls, as touches do.</summary>
+		public static void Frame(Action input = null)
 		{
 			frameCount++;
 			Time.deltaTime = FrameTime * Time.timeScale;
@@ -60,6 +61,7 @@ namespace UnityEngine
 			Time.realtimeSinceStartup += FrameTime;
 			foreach (Component c in Live())
 				if (!c.started && Runs(c)) { c.started = true; Call(c, "Start"); }
+			if (input != null) input();
 			foreach (Component c in Live()) if (c.started && Runs(c)) Call(c, "FixedUpdate");
 			foreach (Component c in Live()) if (c.started && Runs(c)) Call(c, "Update");
 			foreach (Invocation inv in invocations.OrderBy(i => i.at).ToList())

@@ -1,0 +1,180 @@
+// One short test for each job in the jobs list, played through the host as a player would.
+using TabTale.Plugins.Ads;
+using TabTale.Plugins.PSDK;
+using UnityEngine;
+using Xunit;
+
+public class Jobs : Play
+{
+	[Fact]
+	public void Launch()
+	{
+		Assert.True(Find("Global Object").GetComponent<RenneVel>() && Find("Global Object").GetComponent<InAppController>() && Find("Global Object").GetComponent<GlobalObject>());
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.True(Shown("Main Menu Panel") && Clickable("Play") && Clickable("Store"));
+		Do("click Settings", "wait 1");
+		Assert.False(Clickable("Reset"));
+		Assert.True(Printed("[billing] restore purchases") && Printed("[ads] SDK set up") && Printed("[ads] report location sessionStart") && Printed("[ads] banner shown"));
+		Assert.Equal(1, ValPlayerPrefs.GetInt("First Boot"));
+		Restart();
+		Assert.False(Printed("[billing] restore purchases"));
+	}
+
+	[Fact]
+	public void PlayOpensTheCheerleaderSelect()
+	{
+		Do("click Play", "wait 0.5");
+		Assert.False(Shown("Player Select Panel"));
+		Do("wait 1");
+		Assert.True(Shown("Choose Your Cheerleader") && !Shown("Main Menu Panel"));
+		Assert.False(Shown("0/Lock"));
+		Assert.True(Find("1").transform.Find("Lock").gameObject.activeSelf && Find("2").transform.Find("Lock").gameObject.activeSelf);
+		Assert.True(Find("3").transform.Find("Mystery").gameObject.activeSelf && !Find("3").transform.Find("Player").gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void ChooseACheerleader()
+	{
+		Do("click Play", "wait 1.5", "click 2", "wait 0.1");
+		Assert.True(Shown("Panel - Store(Clone)"));
+		Do("click Store Back", "wait 0.1", "click 0", "wait 0.5");
+		Assert.False(Shown("Panel - Store(Clone)") || Shown("Stage Select Panel"));
+		Do("wait 0.6");
+		Assert.True(Shown("Stage Select Panel") && !Shown("Player Select Panel"));
+		Assert.Equal(0, Game.currentPlayerIndex);
+		Assert.True(Shown("Hair 0") && !Shown("Hair 1"));
+	}
+
+	[Fact]
+	public void BackGoesToTheMainMenu()
+	{
+		Do("click Play", "wait 1.5", "click Back", "wait 0.1");
+		Assert.True(Shown("Main Menu Panel") && !Shown("Player Select Panel"));
+		ToMap();
+		Do("click Map Back", "wait 0.1");
+		Assert.True(Shown("Main Menu Panel") && !Shown("Stage Select Panel"));
+	}
+
+	[Fact]
+	public void StageMap()
+	{
+		ToMap();
+		Assert.Equal("SC_Building_Practice", SpriteOf("PracticeStudio"));
+		Assert.Equal("SC_Building_JV_InActive", SpriteOf("JVTryouts"));
+		Assert.Equal("SC_StageMarker_Inactive", SpriteOf("FM1"));
+		Assert.False(Clickable("FM1"));
+		Assert.Equal(-300, Find("Scroll View").transform.localPosition.x);
+		FinishTutorials();
+		Do("click FM1", "wait 1");
+		PlayStage();
+		Do("click Home", "wait 0.6");
+		Assert.Equal("SC_StageMarker_Completed", SpriteOf("FM1"));
+		Assert.Equal("Stars_3", SpriteOf("Stars 2"));
+		Assert.Equal("SC_StageMarker_Inactive", SpriteOf("FM2"));
+		Assert.Equal(-250, Find("Scroll View").transform.localPosition.x);
+		Do("wait 1");
+		Assert.True(Printed("SFX/newlevelunlock"));
+		Assert.Equal("SC_StageMarker_Active", SpriteOf("FM2"));
+		Assert.True(Clickable("FM2"));
+	}
+
+	[Fact]
+	public void StartAStage()
+	{
+		FinishTutorials();
+		Do("click FreshManTryouts", "wait 0.5");
+		Assert.Equal("GamePlay", Application.loadedLevelName);
+		Assert.Equal("StageTextures/FreshManTryouts", Find("Stage").GetComponent<Renderer>().material.mainTexture.name);
+		Assert.True(Printed("[music] Musics/hands-electro-house"));
+		Assert.True(Clickable("Tap to Begin"));
+	}
+
+	[Fact]
+	public void Competition()
+	{
+		FinishTutorials();
+		Do("click FM1", "wait 1", "click Tap to Begin", "wait 3.9");
+		Assert.Equal(Game.GameState.Start, Game.gameState);
+		Do("wait 0.2");
+		Assert.Equal(Game.GameState.Playing, Game.gameState);
+		Do("wait 0.7");
+		Assert.Equal("Move 4", SpriteOf("Falling Move(Clone)"));
+		Do("click Move 4");
+		Assert.True(Printed("SFX/dance_wrong_tap-01"));
+		Assert.False(Clickable("Move 4"));
+		TapIcon(60);
+		Assert.Equal(0, ScoreManager.instance.currentActScore);
+		Do("wait 2");
+		Assert.True(Clickable("Move 4"));
+		TapIcon();
+		Assert.Equal(100, ScoreManager.instance.currentActScore);
+		Assert.True(Shown("Perfect Particles") && Printed("SFX/success_hit"));
+		TapIcon(60);
+		Assert.Equal(150, ScoreManager.instance.currentActScore);
+		Assert.True(Shown("Star 1") && !Shown("Star 2"));
+		Assert.True(Score > 0.38f && Score < 0.7f);
+		while (IconAbove() == null) Engine.Frame();
+		Do("wait 2.1");
+		Assert.Equal("move6", Dancing("Player 0"));
+		Assert.Equal("move6", Dancing("Player 1"));
+		Assert.NotEqual("move6", Dancing("Main Player"));
+		Do("wait 1.5");
+		Assert.NotNull(IconAbove());
+	}
+
+	[Fact]
+	public void BasketToss()
+	{
+		FinishTutorials();
+		Do("click FM1", "wait 1", "click Tap to Begin", "wait 4");
+		for (int i = 0; i < 3; i++) TapIcon(60);
+		Assert.True(Shown("Basket Toss/Black Overlay") && !Shown("Ray"));
+		TapIcon(60);
+		Assert.True(!Shown("Basket Toss/Black Overlay") && Shown("Ray"));
+		Do("wait 1");
+		float cameraY = Camera.main.transform.position.y;
+		Do("click Basket Toss", "wait 1.5");
+		Assert.Equal(3, ScoreManager.instance.starsEarned);
+		Assert.Equal(400, ScoreManager.instance.currentActScore);
+		Assert.True(Camera.main.transform.position.y > cameraY);
+		Assert.True(Dancing("Main Player") == "toss1" || Dancing("Main Player") == "toss2");
+		Assert.True(Shown("Basket Toss/Black Overlay") && !Shown("Ray"));
+	}
+
+	[Fact]
+	public void LockedMoves()
+	{
+		FinishTutorials();
+		Do("click FM1", "wait 1", "click Tap to Begin", "wait 5");
+		Assert.True(Shown("Move 1/Lock") && Shown("Move 8/Lock") && !Shown("Move 3/Lock"));
+		Do("click Move 1", "wait 0.1");
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal("Get It!", Text("Moves Price"));
+		Assert.Equal("Get It!", Text("Everything Price"));
+		Do("click Close");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(Game.GameState.Playing, Game.gameState);
+		Assert.False(Shown("Panel - IAP Moves Popup(Clone)"));
+	}
+
+	[Fact]
+	public void Pause()
+	{
+		FinishTutorials();
+		Do("click FM1", "wait 1", "click Tap to Begin", "wait 5", "click Pause", "wait 0.1");
+		Assert.True(Shown("Panel - Pause(Clone)"));
+		Assert.Equal(0f, Time.timeScale);
+		float? above = IconAbove();
+		Do("wait 1");
+		Assert.Equal(Game.GameState.Pause, Game.gameState);
+		Do("click Close");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(Shown("Panel - Pause(Clone)"));
+		Do("key escape", "wait 0.1");
+		Assert.True(Shown("Panel - Pause(Clone)"));
+		Do("click Restart", "wait 0.1");
+		Assert.True(Clickable("Tap to Begin"));
+		Do("click Tap to Begin", "wait 5", "key escape", "click Main Menu", "wait 0.5");
+		Assert.True(Shown("Stage Select Panel"));
+	}
+}
