@@ -67,7 +67,7 @@ public class Jobs : Play
 		FinishTutorials();
 		Do("click FM1", "wait 1");
 		PlayStage();
-		Do("click Home", "wait 0.6");
+		Do("wait 7", "click Home", "wait 0.6");
 		Assert.Equal("SC_StageMarker_Completed", SpriteOf("FM1"));
 		Assert.Equal("Stars_3", SpriteOf("Stars 2"));
 		Assert.Equal("SC_StageMarker_Inactive", SpriteOf("FM2"));
@@ -176,5 +176,153 @@ public class Jobs : Play
 		Assert.True(Clickable("Tap to Begin"));
 		Do("click Tap to Begin", "wait 5", "key escape", "click Main Menu", "wait 0.5");
 		Assert.True(Shown("Stage Select Panel"));
+	}
+
+	[Fact]
+	public void EndOfAStage()
+	{
+		FinishTutorials();
+		Do("click FM1", "wait 1");
+		PlayStage(2);
+		Do("wait 0.5");
+		Assert.Equal("finishedhandraise", Dancing("Main Player"));
+		Do("wait 6");
+		Assert.True(Printed("Crowd Applause") && Shown("Panel - IAP Moves Popup(Clone)") && !Shown("Final Result Panel"));
+		Assert.Equal(2, Game.starsAwarded[2]);
+		Assert.Equal(4, Game.noOfStagesUnlocked);
+		Do("click Close", "wait 1.1");
+		Assert.Contains(Text("Message"), GameVariables.twoStarMsgs);
+		Do("wait 2");
+		Assert.True(Shown("Result Star 2") && !Shown("Result Star 3"));
+		Do("click Results Restart", "wait 1");
+		PlayStage(0);
+		Do("wait 7", "click Close", "wait 1.1");
+		Assert.True(Printed("Kids Booing"));
+		Assert.Contains(Text("Message"), GameVariables.zeroStarMsgs);
+		Assert.Equal(2, PlayerPrefsX.GetIntArray("Stars Awarded", 0, 14)[2]);
+		Do("click Home", "wait 0.5");
+		Assert.True(Shown("Stage Select Panel"));
+	}
+
+	[Fact]
+	public void PracticeStudio()
+	{
+		PlayFirstTryouts();
+		Do("click Home", "wait 2", "click Open Store", "wait 0.5", "click Home", "wait 2", "click Fader", "wait 1.5", "click PracticeStudio", "wait 2.5");
+		Assert.Equal("Welcome to my studio!", Text("Instruction/Message"));
+		Do("tap", "wait 2");
+		Assert.Equal("You have 30 seconds to practice all the moves for free!", Text("Instruction/Message"));
+		Do("wait 2");
+		Assert.True(Clickable("Tap to Begin") && !Shown("Score Bar") && !Shown("Move 1/Lock"));
+		Do("click Tap to Begin");
+		Assert.Equal("00:30", Text("Timer"));
+		Do("click Move 1", "wait 1");
+		Assert.Equal("move1", Dancing("Main Player"));
+		Do("wait 19");
+		Assert.Equal("00:10", Text("Timer"));
+		Assert.Equal(Color.red, Find("Timer").GetComponent<UILabel>().color);
+		Do("wait 16");
+		Assert.True(Shown("Panel - IAP Practice Popup(Clone)"));
+		Do("click Close", "wait 1");
+		Assert.True(Shown("Stage Select Panel") && Shown("Studio Timer"));
+		Assert.Matches("^(8h 0m 0s|7h 59m)", Text("Studio Timer"));
+		Do("click PracticeStudio", "wait 1.1");
+		Assert.Equal(Text("Studio Timer"), Text("Panel - Practice Studio Popup(Clone)/Timer"));
+		Assert.True(Clickable("Unlock Everything"));
+		Do("click Back", "wait 0.1");
+		Assert.False(Shown("Panel - Practice Studio Popup(Clone)"));
+		Assert.Equal("My Studio is now closed but come back later!", Text("Thought Bubble/Instruction"));
+	}
+
+	[Fact]
+	public void TryoutsTutorial()
+	{
+		ToMap();
+		Do("click Fader", "wait 1.5", "click Shop", "wait 0.5", "click Home", "wait 2", "click FreshManTryouts", "wait 1");
+		Assert.False(Shown("Tap to Begin") || Shown("Instruction"));
+		Do("wait 1.1");
+		Assert.Equal("Welcome to your first Tryouts!", Text("Instruction/Message"));
+		Do("tap", "wait 0.6");
+		Assert.Equal("Tap the move when it's in the circle!", Text("Instruction/Message"));
+		Assert.Equal("Move 5", SpriteOf("Falling Move(Clone)"));
+		Do("click Move 5");
+		Assert.Equal(Color.red, Find("Target Line").GetComponent<TweenColor>().to);
+		Assert.False(Clickable("Move 5"));
+		Do("wait 2.1");
+		Assert.NotNull(IconAbove());
+		TapIcon();
+		TapIcon();
+		Do("wait 1");
+		Assert.Equal("You did it! Time for your tryout. Good Luck!", Text("Instruction/Message"));
+		Do("wait 2");
+		Assert.True(Clickable("Tap to Begin") && !Game.isTutorialOn);
+	}
+
+	[Fact]
+	public void MapTutorial()
+	{
+		ToMap();
+		Assert.Equal("Ready to be the BEST cheerleader?", Text("Instruction"));
+		Do("click Fader", "wait 0.1");
+		Assert.Equal("Let's go to the uniform store and pick our favorite cheer colors!", Text("Instruction"));
+		Assert.NotNull(Find("Shop").GetComponent<TweenPosition>());
+		Do("click Shop", "wait 0.1");
+		Assert.Equal("Store", Application.loadedLevelName);
+		Do("click Home", "wait 1");
+		Assert.Equal("You look GREAT! Let's go to our first tryouts!", Text("Instruction"));
+		Assert.True(Clickable("FreshManTryouts") && Find("FreshManTryouts").GetComponent<TweenPosition>() != null);
+		Assert.Equal("SC_Building_Freshman", SpriteOf("FreshManTryouts"));
+		Do("click FreshManTryouts", "wait 2.5", "tap");
+		TapIcon();
+		TapIcon();
+		Do("wait 3");
+		PlayStage();
+		Do("wait 7", "click Home", "wait 1");
+		Assert.Equal("You made the team and earned a new uniform! Let's try it on!", Text("Instruction"));
+		Do("click Open Store", "wait 0.1");
+		Assert.Equal("Store", Application.loadedLevelName);
+		Do("click Home", "wait 1.1");
+		Assert.Equal("Let's keep competing! Maybe we can make JV!", Text("Instruction"));
+		Do("click Fader", "wait 0.1");
+		Assert.Equal("My studio unlocked! Let's try all the moves for free!", Text("Instruction"));
+		Do("click PracticeStudio", "wait 2.5", "tap", "wait 5", "click Tap to Begin", "wait 37", "click Close", "wait 2");
+		Assert.Equal("My Studio is now closed but come back later!", Text("Instruction"));
+		Do("click Fader", "wait 0.1");
+		Assert.True(TutorialStageSelectScreen.IsTutorialFinished() && !Shown("Map Tutorial"));
+		Assert.Equal(2, PlayerPrefs.GetInt("RateSatisfactionPoints"));
+	}
+
+	[Fact]
+	public void UniformStore()
+	{
+		ToMap();
+		Do("click Shop", "wait 0.1");
+		Assert.True(Clickable("Home"));
+		Do("click Home", "wait 0.1");
+		Assert.True(Shown("Stage Select Panel"));
+		Do("click Shop", "wait 0.1", "key escape", "wait 0.1");
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.True(Shown("Stage Select Panel"));
+	}
+
+	[Fact]
+	public void Settings()
+	{
+		Do("click Settings", "wait 0.5");
+		Assert.True(Clickable("Audio"));
+		Do("click Audio", "click Rate", "click More Games", "click For Parents", "net off", "click For Parents");
+		Assert.True(Shown("Audio Off") && AudioListener.volume == 0);
+		Assert.True(Printed("[open url] " + Constants.storeURL) && Printed("[ads] report location moreApps") && Printed("[open url] http://www.tabtale.com/privacy_policy.html"));
+		Assert.True(Printed("[alert] Sorry!: Please check your internet connection and try again. [OK]"));
+		Do("alert OK", "click Settings", "wait 0.5");
+		Assert.False(Clickable("Audio"));
+		Restart();
+		Assert.True(Find("Audio Off").activeSelf);
+		Do("click Settings", "wait 0.5", "click Test Mode", "wait 0.1", "click Settings", "wait 0.5");
+		Assert.True(Clickable("Reset"));
+		ToMap();
+		Do("click Fader", "wait 0.1", "click Map Back", "click Settings", "wait 0.5", "click Reset", "wait 0.1");
+		Assert.False(PlayerPrefs.HasKey("TutorialStep"));
+		Assert.True(Shown("Main Menu Panel"));
 	}
 }

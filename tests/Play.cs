@@ -65,17 +65,15 @@ public abstract class Play : IDisposable
 		return move;
 	}
 
-	/// <summary>Tap to Begin, then every icon of the stage tapped on the line, then the ending.</summary>
+	/// <summary>Tap to Begin, then that many icons tapped on the line and the rest missed, up to the ending.</summary>
 	protected static void PlayStage(int taps = int.MaxValue)
 	{
 		Do("click Tap to Begin", "wait 4");
-		for (int i = 0; i < taps && Game.gameState == Game.GameState.Playing; i++)
+		for (int f = 0; f < 3000 && Game.gameState == Game.GameState.Playing; f++)
 		{
-			for (int f = 0; f < 150 && IconAbove() == null && Game.gameState == Game.GameState.Playing; f++) Engine.Frame();
-			if (IconAbove() != null) TapIcon();
+			if (taps > 0 && IconAbove() != null) { TapIcon(); taps--; }
+			Engine.Frame();
 		}
-		for (int f = 0; f < 300 && Game.gameState == Game.GameState.Playing; f++) Engine.Frame();
-		Do("wait 7");
 	}
 
 	/// <summary>The map tutorial up to the tryouts, the tryouts tutorial, then the tryouts played.</summary>
@@ -87,13 +85,14 @@ public abstract class Play : IDisposable
 		TapIcon();
 		Do("wait 3");
 		PlayStage();
+		Do("wait 7");
 	}
 
 	/// <summary>The whole first run: every tutorial step, the practice studio, back on the map.</summary>
-	protected static void FinishTutorials()
+	protected static void FinishTutorials(float waitBeforeEnd = 0)
 	{
 		PlayFirstTryouts();
 		Do("click Home", "wait 2", "click Open Store", "wait 0.5", "click Home", "wait 2", "click Fader", "wait 1.5",
-			"click PracticeStudio", "wait 2.5", "tap", "wait 5", "click Tap to Begin", "wait 37", "click Close", "wait 2", "click Fader", "wait 1");
+			"click PracticeStudio", "wait 2.5", "tap", "wait 5", "click Tap to Begin", "wait 37", "click Close", "wait 2", "wait " + waitBeforeEnd, "click Fader", "wait 1");
 	}
 }
