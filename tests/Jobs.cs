@@ -1,4 +1,5 @@
 // One short test for each job in the jobs list, played through the host as a player would.
+using System.Linq;
 using TabTale.Plugins.Ads;
 using TabTale.Plugins.PSDK;
 using UnityEngine;
@@ -324,5 +325,151 @@ public class Jobs : Play
 		Do("click Fader", "wait 0.1", "click Map Back", "click Settings", "wait 0.5", "click Reset", "wait 0.1");
 		Assert.False(PlayerPrefs.HasKey("TutorialStep"));
 		Assert.True(Shown("Main Menu Panel"));
+	}
+
+	[Fact]
+	public void RatePrompt()
+	{
+		FinishTutorials();
+		Do("wait 300", "click FM1", "wait 1");
+		PlayStage();
+		Do("wait 7");
+		Assert.True(Shown("Panel - Rate(Clone)"));
+		Do("net off", "click Rate Now", "wait 0.1");
+		Assert.True(Printed("[alert] Sorry!") && Shown("Panel - Rate(Clone)"));
+		Do("alert OK", "net on", "click Don't Show Again", "click Later", "wait 0.1");
+		Assert.False(Shown("Panel - Rate(Clone)"));
+		Assert.Equal(1, PlayerPrefs.GetInt("RateNeverShow"));
+		Assert.False(Printed("[open url] " + Constants.storeURL));
+	}
+
+	[Fact]
+	public void Purchases()
+	{
+		FinishTutorials();
+		Do("click FM1", "wait 1", "click Tap to Begin", "wait 5", "click Move 8", "wait 0.1", "click Unlock Moves");
+		Assert.True(Printed("[billing] purchase com.selterex.cheerleader.moves: declined"));
+		Assert.True(Printed("[analytics] Failed_Purchase {Failed_Reason=Unknown}"));
+		Assert.False(Game.IsMovePurchased());
+		Assert.True(Shown("Move 8/Lock") && Shown("Panel - IAP Moves Popup(Clone)"));
+		Unibiller.CompletePurchase(InAppController.unlockEverythingInAppIdentifier, "$4.99", "USD");
+		Do("wait 0.1");
+		Assert.True(Game.IsEverythingAvailable());
+		Assert.False(Shown("Panel - IAP Moves Popup(Clone)") || Shown("Move 8/Lock"));
+		Assert.True(Printed("[ads] banner hidden") && Printed("[ads] purchase reported: 4.99 USD"));
+		Do("key escape", "wait 0.1", "click Main Menu", "wait 1");
+		Assert.False(Shown("Studio Closed") || Shown("Map Store"));
+		Do("click Map Back", "click Play", "wait 1.5");
+		Assert.False(Shown("Store") || Shown("Select Store") || Shown("1/Lock") || Shown("3/Mystery"));
+	}
+
+	[Fact]
+	public void BackKey()
+	{
+		FinishTutorials(300);
+		Assert.True(Shown("Panel - Rate(Clone)"));
+		Do("key escape", "wait 0.1");
+		Assert.False(Shown("Panel - Rate(Clone)"));
+		Do("click Map Store", "wait 0.1", "key escape", "wait 0.1");
+		Assert.False(Shown("Panel - Store(Clone)"));
+		Do("key escape", "wait 0.1");
+		Assert.True(Shown("Main Menu Panel"));
+		Do("click Play", "wait 1.5", "key escape", "wait 0.1");
+		Assert.True(Shown("Main Menu Panel"));
+		Do("key escape");
+		Assert.True(Printed("[alert] Quit Game: Are you sure ? [No] [Yes]"));
+		Do("alert No", "wait 1");
+		Assert.False(Engine.QuitRequested);
+		Do("key escape", "alert Yes", "wait 1");
+		Assert.True(Engine.QuitRequested);
+	}
+
+	[Fact]
+	public void AdsAndAnalytics()
+	{
+		ToMap();
+		Do("click Map Back", "click Play", "wait 1.5");
+		Assert.False(Printed("report location sceneTransitions"));
+		FinishTutorials();
+		Do("click Map Store", "wait 0.1", "click Store Back", "click Map Back");
+		Assert.True(Printed("[analytics] Map {Clicks=Store}") && Printed("[ads] report location sceneTransitions"));
+		PsdkEventSystem.Instance.onShownEvent("sceneTransitions", 0);
+		Assert.Equal(0, Find("Main Menu Music").GetComponent<AudioSource>().volume);
+		PsdkEventSystem.Instance.onClosedEvent("sceneTransitions", 0);
+		Assert.Equal(1, Find("Main Menu Music").GetComponent<AudioSource>().volume);
+		Unibiller.CompletePurchase(InAppController.removeAdsInAppIdentifier, "$0.99", "USD");
+		int reports = Count("report location sceneTransitions");
+		Do("click Play", "wait 1.5");
+		Assert.Equal(reports, Count("report location sceneTransitions"));
+	}
+
+	[Fact]
+	public void SavedData()
+	{
+		FinishTutorials();
+		Do("click Map Back", "click Settings", "wait 0.5", "click Audio");
+		Unibiller.CompletePurchase(InAppController.unlockAllMovesInAppIdentifier, null, null);
+		ValPlayerPrefs.SetInt("PermanentCoins", 7);
+		ValPlayerPrefs.SetInt("Coins", 3);
+		ValPlayerPrefs.Save();
+		Restart();
+		Assert.Equal(new[] { 0, 3 }, Game.starsAwarded.Take(2));
+		Assert.Equal(3, Game.noOfStagesUnlocked);
+		Assert.True(TutorialStageSelectScreen.IsTutorialFinished() && Game.IsMovePurchased() && PlayerPrefs.HasKey("Practice Studio Last Played Time"));
+		Assert.Equal(0, AudioOnOffScript.audioStatus);
+		Assert.Equal(7, ValPlayerPrefs.GetInt("PermanentCoins"));
+		EncPlayerPrefs.SetInt("Coins", 4);
+		Assert.Equal(0, ValPlayerPrefs.GetInt("Coins"));
+		ValPlayerPrefs.DeleteAllExceptPermanentKeys();
+		Restart();
+		Assert.Equal(7, ValPlayerPrefs.GetInt("PermanentCoins"));
+		Assert.False(ValPlayerPrefs.HasKey("Coins"));
+	}
+
+	[Fact]
+	public void GameplayTutorialButton()
+	{
+		PlayFirstTryouts();
+		Do("click Results Restart", "wait 0.5");
+		Assert.True(Shown("Tutorial/Off") && !Shown("Tutorial/On"));
+		Do("click Tutorial", "wait 2.5");
+		Assert.True(Game.isTutorialOn && !Shown("Tap to Begin"));
+		Assert.Equal("Welcome to your first Tryouts!", Text("Instruction/Message"));
+		Do("click Tutorial", "wait 0.5");
+		Assert.True(!Game.isTutorialOn && Shown("Tap to Begin"));
+	}
+
+	[Fact]
+	public void Dancers()
+	{
+		Unibiller.CompletePurchase(InAppController.unLockAllPlayersInAppIdentifier, null, null);
+		Do("click Play", "wait 1.5", "click 3", "wait 2.5");
+		FinishTutorials();
+		Do("click FM1", "wait 1");
+		Assert.True(Shown("Main Player/Hair 3"));
+		int hair0 = Enumerable.Range(0, 4).Single(i => Shown("Player 0/Hair " + i)), hair1 = Enumerable.Range(0, 4).Single(i => Shown("Player 1/Hair " + i));
+		Assert.True(hair0 != 3 && hair1 != 3 && hair0 != hair1);
+		Assert.Equal("Outfits/0", Find("Main Player/Body").GetComponent<Renderer>().material.mainTexture.name);
+		foreach (string wrist in new[] { "Main Player/Body Control/Left Wrist", "Player 1/Body Control/Right Wrist" })
+			Assert.Equal(new[] { "Pom Pom(Clone)", "Hand Particles(Clone)", "Hand Trail(Clone)" }, Find(wrist).transform.Cast<Transform>().Select(t => t.name));
+		Do("click Tap to Begin", "wait 4");
+		TapIcon();
+		Assert.Equal("move4", Dancing("Main Player"));
+		Assert.NotEqual("move4", Dancing("Player 1"));
+		Do("wait 0.05");
+		Assert.Equal("move4", Dancing("Player 0"));
+		Do("wait 0.05");
+		Assert.Equal("move4", Dancing("Player 1"));
+	}
+
+	[Fact]
+	public void GameplayCamera()
+	{
+		FinishTutorials();
+		Do("click FM1", "wait 0.1");
+		Assert.Equal(new Vector3(0, 25, -28), Camera.main.transform.position);
+		Do("wait 2.1");
+		Assert.Equal(new Vector3(0, 3, -10), Camera.main.transform.position);
+		Assert.Equal(new Vector3(10, 0, 0), Camera.main.transform.localEulerAngles);
 	}
 }

@@ -68,7 +68,7 @@ public abstract class Play : IDisposable
 	/// <summary>Tap to Begin, then that many icons tapped on the line and the rest missed, up to the ending.</summary>
 	protected static void PlayStage(int taps = int.MaxValue)
 	{
-		Do("click Tap to Begin", "wait 4");
+		Do("click Tap to Begin", "wait 4.1");
 		for (int f = 0; f < 3000 && Game.gameState == Game.GameState.Playing; f++)
 		{
 			if (taps > 0 && IconAbove() != null) { TapIcon(); taps--; }

@@ -19,6 +19,7 @@ namespace UnityEngine
 		internal static List<Invocation> invocations = new List<Invocation>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
 		internal static int loading, frameCount;
+		internal static double now;
 		static List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
 		static int pendingLevel = -1;
 		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
@@ -57,7 +58,8 @@ namespace UnityEngine
 		{
 			frameCount++;
 			Time.deltaTime = FrameTime * Time.timeScale;
-			Time.time += Time.deltaTime;
+			now += Time.deltaTime;
+			Time.time = (float)now;
 			Time.realtimeSinceStartup += FrameTime;
 			foreach (Component c in Live())
 				if (!c.started && Runs(c)) { c.started = true; Call(c, "Start"); }
@@ -67,7 +69,7 @@ namespace UnityEngine
 			foreach (Invocation inv in invocations.OrderBy(i => i.at).ToList())
 			{
 				if (inv.cancelled || !inv.target) { invocations.Remove(inv); continue; }
-				if (inv.at > Time.time + 1e-4f) continue;
+				if (inv.at > now + 1e-6) continue;
 				if (inv.repeat > 0) inv.at += inv.repeat; else invocations.Remove(inv);
 				CallMethod(inv.target, inv.method);
 			}
@@ -279,7 +281,8 @@ namespace UnityEngine
 	{
 		public MonoBehaviour target;
 		public string method;
-		public float at, repeat;
+		public double at;
+		public float repeat;
 		public bool cancelled;
 	}
 

@@ -12,7 +12,7 @@ namespace UnityEngine
 
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{
-			Engine.invocations.Add(new Invocation { target = this, method = methodName, at = Time.time + time, repeat = repeatRate });
+			Engine.invocations.Add(new Invocation { target = this, method = methodName, at = Engine.now + time, repeat = repeatRate });
 		}
 
 		public void CancelInvoke() { Engine.invocations.ForEach(i => i.cancelled |= i.target == this); }
@@ -54,14 +54,14 @@ namespace UnityEngine
 		internal bool done;
 		object wait;
 		int frame;
-		float until;
+		double until;
 
 		internal void Resume()
 		{
 			if (done) return;
 			if (!owner || !owner.gameObject.activeInHierarchy) { done = true; return; }
 			if (wait == null && Engine.frameCount <= frame) return;
-			if (wait is WaitForSeconds && Time.time + 1e-4f < until) return;
+			if (wait is WaitForSeconds && Engine.now + 1e-6 < until) return;
 			if (wait is Coroutine && !((Coroutine)wait).done) return;
 			Step();
 		}
@@ -80,7 +80,7 @@ namespace UnityEngine
 			}
 			wait = routine.Current;
 			frame = Engine.frameCount;
-			if (wait is WaitForSeconds) until = Time.time + ((WaitForSeconds)wait).seconds;
+			if (wait is WaitForSeconds) until = Engine.now + ((WaitForSeconds)wait).seconds;
 		}
 	}
 }
