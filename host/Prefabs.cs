@@ -17,8 +17,7 @@ static class Prefabs
 		Resources.Register("Panel - Pause", () =>
 		{
 			GameObject panel = Go("Panel - Pause");
-			Tween<TweenScale>(panel, Vector3.zero, Vector3.one);
-			PauseScreenScript pause = Add<PauseScreenScript>(panel);
+			PauseScreenScript pause = Add<PauseScreenScript>(panel, "pauseTweenScale", Tween<TweenScale>(panel, Vector3.zero, Vector3.one));
 			Button("Restart", panel, -200, 0, pause.RestartButtonClicked);
 			Button("Main Menu", panel, 0, 0, pause.MainMenuButtonClicked);
 			Button("Close", panel, 200, 0, pause.CloseButtonClicked);

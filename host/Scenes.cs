@@ -190,9 +190,9 @@ static class Scenes
 			string name = child == 4 ? "Basket Toss" : "Move " + move;
 			GameObject button = Button(name, buttons, child == 0 ? -410 : child == 8 ? 410 : 0, 0);
 			button.GetComponent<UISprite>().width = 200;
-			Sprite("Lock", button, "Lock");
+			GameObject lockSprite = Sprite("Lock", button, "Lock").gameObject;
 			Sprite("Black Overlay", button, "Black Overlay");
-			MovesButton script = Add<MovesButton>(button, "animationName", child == 4 ? "baskettoss" : "move" + move, "audioFileName", child == 4 ? "baskettoss" : "move" + move,
+			MovesButton script = Add<MovesButton>(button, "lockSprite", lockSprite, "animationName", child == 4 ? "baskettoss" : "move" + move, "audioFileName", child == 4 ? "baskettoss" : "move" + move,
 				"isPaidMove", child == 0 || child == 1 || child == 7 || child == 8);
 			button.GetComponent<UIButton>().onClick.Add(new EventDelegate(child == 4 ? (EventDelegate.Callback)script.BasketTossButtonClicked : script.OnButtonClicked));
 			if (child == 4) basketToss = script; else regular[move - 1] = button;

@@ -9,8 +9,8 @@ namespace TabTale.Plugins.Ads { }
 
 namespace TabTale.Plugins.PSDK
 {
-	public enum PSDKAudienceMode { CHILDREN, MIXED, ADULTS }
-	public enum AppLifeCycleResumeState { ResumeFromBackground, RestartApp }
+	public enum PSDKAudienceMode { CHILDREN }
+	public enum AppLifeCycleResumeState { ResumeFromBackground }
 
 	public interface IPsdkService
 	{

@@ -155,10 +155,10 @@ namespace UnityEngine
 	}
 
 	public enum Space { World, Self }
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-	public enum KeyCode { None, Escape }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-	public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor }
+	public enum WrapMode { Default, Loop }
+	public enum KeyCode { Escape }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
+	public enum RuntimePlatform { Android }
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class SerializeField : Attribute { }

@@ -338,7 +338,6 @@ namespace UnityEngine
 	{
 		public static bool isDebugBuild = true;
 		public static void Log(object message) { Engine.Print(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Log(message); }
 		public static void LogError(object message) { Log("[error] " + message); }
 		public static void LogException(Exception e) { Log("[exception] " + e); }
 	}

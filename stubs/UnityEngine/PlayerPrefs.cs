@@ -11,10 +11,8 @@ namespace UnityEngine
 	{
 		static PrefsFile file = new PrefsFile("PlayerPrefs.json");
 		public static void SetInt(string key, int value) { file.Set(key, value); }
-		public static void SetFloat(string key, float value) { file.Set(key, value); }
 		public static void SetString(string key, string value) { file.Set(key, value); }
 		public static int GetInt(string key, int defaultValue = 0) { return file.Get(key, defaultValue); }
-		public static float GetFloat(string key, float defaultValue = 0f) { return file.Get(key, defaultValue); }
 		public static string GetString(string key, string defaultValue = "") { return file.Get(key, defaultValue); }
 		public static bool HasKey(string key) { return file.HasKey(key); }
 		public static void DeleteKey(string key) { file.DeleteKey(key); }

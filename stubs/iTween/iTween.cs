@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	public enum EaseType { linear, spring, easeInOutQuad, easeOutBounce }
+	public enum EaseType { linear, spring }
 
 	public static class Defaults
 	{
