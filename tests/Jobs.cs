@@ -165,8 +165,9 @@ public class Jobs : Play
 		Do("click FM1", "wait 1", "click Tap to Begin", "wait 5", "click Pause", "wait 0.1");
 		Assert.True(Shown("Panel - Pause(Clone)"));
 		Assert.Equal(0f, Time.timeScale);
-		float? above = IconAbove();
+		float time = Time.time;
 		Do("wait 1");
+		Assert.Equal(time, Time.time);
 		Assert.Equal(Game.GameState.Pause, Game.gameState);
 		Do("click Close");
 		Assert.Equal(1f, Time.timeScale);
