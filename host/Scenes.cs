@@ -151,7 +151,14 @@ static class Scenes
 		Add<CameraMovement>(camera);
 
 		GameObject controller = Go("Game Controller");
-		Add<GameController>(controller, "stageRenderer", Add<Renderer>(Go("Stage", controller, 0, 0)));
+		GameObject stage = Go("Stage", controller);
+		Add<ScaleContainer>(stage);
+		Add<GameController>(controller, "stageRenderer", Add<Renderer>(stage));
+		GameObject floor = Go("Floor Particles", controller), floorParticle = Go("Floor Particle", floor);
+		Add<ParticleSystem>(floorParticle);
+		Add<ParticleSystem>(Go("Sparkles", floorParticle));
+		Add<CFX_ShurikenThreadFix>(floorParticle);
+		Add<FloorParticles>(floor, "floorParticle", floorParticle, "colors", new[] { Color.red, Color.white, Color.yellow });
 		Add<ScoreManager>(controller);
 		GameObject confetti = Go("Confetti", controller);
 		Add<ParticleSystem>(confetti);
