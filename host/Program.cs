@@ -25,9 +25,9 @@ public static class Host
 	public static void Start(string dataPath = null)
 	{
 		if (dataPath != null) Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dataPath);
-		string path = Application.persistentDataPath = Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH") ?? Application.persistentDataPath;
+		// The classes reset before Application read the data folder from it, so it gets the new one first.
+		Application.persistentDataPath = Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH") ?? Application.persistentDataPath;
 		foreach (Assembly assembly in new[] { typeof(Engine).Assembly, typeof(Game).Assembly }) ResetStatics(assembly);
-		Application.persistentDataPath = path;
 		Scenes.Register();
 		Application.LoadLevel("Loading");
 		Engine.Step(0.1f);
