@@ -90,7 +90,8 @@ namespace TabTale.Plugins.PSDK
 		public bool Setup(string configJson, string language)
 		{
 			Engine.Print("[ads] SDK set up");
-			PsdkEventSystem.Instance.Raise(PsdkEventSystem.Instance.onPsdkReady);
+			Action ready = PsdkEventSystem.Instance.onPsdkReady;
+			if (ready != null) ready();
 			return true;
 		}
 
@@ -117,7 +118,5 @@ namespace TabTale.Plugins.PSDK
 		public Action onRewardedAdWillShowEvent, onRewardedAdIsNotReadyEvent, onRewardedAdIsReadyEvent;
 		public Action<bool> onRewardedAdDidClosedWithResultEvent;
 		public Action onBannerShownEvent, onBannerFailedEvent, onBannerConfigurationUpdateEvent;
-
-		internal void Raise(Action handlers) { if (handlers != null) handlers(); }
 	}
 }
