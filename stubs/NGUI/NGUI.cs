@@ -2,7 +2,6 @@
 // with the members the game's scripts call. Nothing is drawn; a button's click runs its onClick list.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour

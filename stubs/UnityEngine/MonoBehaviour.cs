@@ -45,8 +45,8 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	// Resumes after null on the next frame, after WaitForSeconds in game time, after a Coroutine
-	// when that one is done; stops when its object is deactivated or destroyed.
+	// Resumes after null on the next frame and after WaitForSeconds in game time; stops when its
+	// object is deactivated or destroyed.
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
@@ -62,7 +62,6 @@ namespace UnityEngine
 			if (!owner || !owner.gameObject.activeInHierarchy) { done = true; return; }
 			if (wait == null && Engine.frameCount <= frame) return;
 			if (wait is WaitForSeconds && Engine.now + 1e-6 < until) return;
-			if (wait is Coroutine && !((Coroutine)wait).done) return;
 			Step();
 		}
 
