@@ -11,7 +11,7 @@ public class FloorParticles : MonoBehaviour {
 	void Start () {
 
         floorParticle.GetComponent<ParticleSystem>().startColor = colors[0];
-        floorParticle.GetComponentInChildren<ParticleSystem>().startColor = colors[0];
+        floorParticle.transform.GetChild(0).GetComponentInChildren<ParticleSystem>().startColor = colors[0];
         // The original plus two clones gives three systems, so colors needs at least three
         // entries.
         for (int i = 1; i < 3; i++)

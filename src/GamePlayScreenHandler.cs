@@ -20,7 +20,7 @@ public class GamePlayScreenHandler : MonoBehaviour {
     public void ShowPurchaseMovesScreen () {
         GameObject go = (GameObject)Resources.Load ("Panel - IAP Moves Popup");
         // Each call adds a new copy under the object tagged Root, so that tag must exist.
-        NGUITools.AddChild (GameObject.FindGameObjectWithTag ("Root"), go);
+        go = NGUITools.AddChild (GameObject.FindGameObjectWithTag ("Root"), go);
         go.SetActive (true);
 
         AudioManager.Play ("SFX/popup_woosh", 1f);
@@ -28,7 +28,7 @@ public class GamePlayScreenHandler : MonoBehaviour {
 
     public void ShowPracticeIAPScreen () {
         GameObject go = (GameObject)Resources.Load ("Panel - IAP Practice Popup");
-        NGUITools.AddChild (GameObject.FindGameObjectWithTag ("Root"), go);
+        go = NGUITools.AddChild (GameObject.FindGameObjectWithTag ("Root"), go);
         go.SetActive (true);
 
         AudioManager.Play ("SFX/popup_woosh", 1f);
@@ -38,7 +38,7 @@ public class GamePlayScreenHandler : MonoBehaviour {
         // Set before the panel is created, so the Escape check and the countdown see Pause.
         Game.gameState = Game.GameState.Pause;
         GameObject go = (GameObject)Resources.Load ("Panel - Pause");
-        NGUITools.AddChild (GameObject.FindGameObjectWithTag ("Root"), go);
+        go = NGUITools.AddChild (GameObject.FindGameObjectWithTag ("Root"), go);
         go.SetActive (true);
     }
 

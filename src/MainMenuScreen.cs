@@ -142,7 +142,7 @@ public class MainMenuScreen : MonoBehaviour
 		}
 		GameObject storeWidget = (GameObject)Resources.Load("Panel - Store");
 
-		NGUITools.AddChild(GameObject.FindGameObjectWithTag("Root"), storeWidget);
+		storeWidget = NGUITools.AddChild(GameObject.FindGameObjectWithTag("Root"), storeWidget);
 		storeWidget.SetActive(true);
 	}
 

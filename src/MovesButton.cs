@@ -110,8 +110,8 @@ public class MovesButton : MonoBehaviour
                 Invoke("EnableButton", 2f);
                 return;
             }
-            // In the tutorial a miss only locks the button if the icon is too far away; other
-            // failures fall through to the code below.
+            // In the tutorial a miss only locks the button if the icon is too far away; a tap on a
+            // near icon before play starts goes on to the code below, other failures stop here.
             if (Game.isTutorialOn && yDistDown > GameVariables.maxDistanceToConsiderForMove)
             {
                 MoveButtonGeneration.instance.ChangeCircleColor (Color.red, 0f);
@@ -120,6 +120,8 @@ public class MovesButton : MonoBehaviour
                 Invoke("EnableButton", 2f);
                 return;
             }
+            if (!Game.isTutorialOn || Game.gameState != Game.GameState.Start || PlayerManager.isPerformingMove)
+                return;
         }
 
         if (Game.currentStage != Game.StageType.PracticeStudio)

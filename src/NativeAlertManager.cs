@@ -14,8 +14,8 @@ public class NativeAlertManager : MonoBehaviour
 	
 	internal static MonoBehaviour _scriptWithFunction;
 
-	// Use this for initialization
-	void Start ()
+	// Runs on each enable, so the handler that OnDisable removes comes back.
+	void OnEnable ()
 	{
 		instance = this;
 		Prime31.EtceteraAndroidManager.alertButtonClickedEvent += OnAlertButtonClicked;

@@ -76,8 +76,7 @@ public class RateItHandler : MonoBehaviour
 		}
 
 		GameObject RateItWidget = (GameObject)Resources.Load("Panel - Rate");
-		NGUITools.AddChild(GameObject.FindGameObjectWithTag("Root"), RateItWidget);
-		// This activates the prefab asset, not the instance added above.
+		RateItWidget = NGUITools.AddChild(GameObject.FindGameObjectWithTag("Root"), RateItWidget);
 		RateItWidget.SetActive(true);
 
 		lastShown = Time.realtimeSinceStartup;

@@ -93,7 +93,7 @@ public class ScoreManager : MonoBehaviour {
 		}
 
 		// A basket toss adds exactly the points missing for the next star, so it always earns one
-		// more star; at three stars it adds the gap to the three-star score, zero or less.
+		// more star; at three stars it adds nothing.
 		if(starsEarned == 0){
 			OnMovePerformed(scoreToGet1Star - currentActScore);
 		}
@@ -101,8 +101,10 @@ public class ScoreManager : MonoBehaviour {
 			OnMovePerformed(scoreToGet2Star - currentActScore);
 		}
 		else {
-			OnMovePerformed(scoreToGet3Star - currentActScore);
+			OnMovePerformed(Mathf.Max(0, scoreToGet3Star - currentActScore));
 		}
+		// The toss itself is not one of the moves that charge the next one.
+		noOfMovePerformedAfterBT = 0;
 
 		//update basket toss button
 		MoveButtonsManager.instance.UpdateBasketTossButton();

@@ -80,9 +80,8 @@ public class ScreenHandler : MonoBehaviour
 		{
 			mainScreenParticleEffects.SetActive(false);
 		}
-		// The loaded prefab asset itself gets SetActive, not the clone NGUITools.AddChild returns.
 		GameObject popUpPanel = (GameObject)Resources.Load("Panel - Store");
-		NGUITools.AddChild(GameObject.FindGameObjectWithTag("Root"), popUpPanel);
+		popUpPanel = NGUITools.AddChild(GameObject.FindGameObjectWithTag("Root"), popUpPanel);
 		popUpPanel.SetActive(true);
 		ShowSceneTransitionInterstitial();
 	}

@@ -57,7 +57,7 @@ public class StageSelectScreen : MonoBehaviour
 	{
 		yield return new WaitForSeconds(1.0f);
 		GameObject congratulationPopup = ((GameObject)Resources.Load("Panel - Game End")) as GameObject;
-		NGUITools.AddChild(GameObject.FindGameObjectWithTag("Root"), congratulationPopup);
+		congratulationPopup = NGUITools.AddChild(GameObject.FindGameObjectWithTag("Root"), congratulationPopup);
 		congratulationPopup.SetActive(true);
 	}
 	

@@ -77,7 +77,7 @@ public class TimeManager : MonoBehaviour {
 			timeLabel.text = "00:0" + timeLeft.ToString();
 		}
 
-		// At 10 the label turns red; 10 and 5 get a bell and larger punch, other values below 10
+		// At 10 the label turns red; 10 and 5 get a bell and larger punch, the others from 9 to 1
 		// get a tick.
 		if(timeLeft == 10){
 			timeLabel.color = Color.red;
@@ -88,7 +88,7 @@ public class TimeManager : MonoBehaviour {
 			AudioManager.Play("SFX/warning_bell", 1.0f);
 			iTween.PunchScale(timeLabel.gameObject, new Vector3(0.2f,0.2f,0.2f) ,0.5f);
 		}
-		else if(timeLeft < 10)
+		else if(timeLeft < 10 && timeLeft > 0)
 		{
 			AudioManager.Play("SFX/clock_tick", 1.0f);
 			iTween.PunchScale(timeLabel.gameObject, new Vector3(0.1f,0.1f,0.1f) ,0.5f);

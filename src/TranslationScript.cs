@@ -29,7 +29,7 @@ public class TranslationScript : MonoBehaviour {
 		initialPoint = transform.localPosition;		
 		// Degrees become radians, and the sign is flipped.
 		angle = Mathf.Deg2Rad * angle * -1;
-		if(Random.value < .5){
+		if(randomDirection && Random.value < .5){
 			direction = - direction;
 		}
 		// The starting offset is random in [0.1, 0.9 * distance].

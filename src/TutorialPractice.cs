@@ -152,10 +152,11 @@ public class TutorialPractice : MonoBehaviour {
 	}
 
 	IEnumerator ShowPracticeMovesMessage(){
+		// Set before the wait, so further taps during it start no second run.
+		tutPhase =TutorialPhases.PracticePlayMovesInstruction;
 		yield return new WaitForSeconds(1.5f);
 
 		timeHand.SetActive (true);
-		tutPhase =TutorialPhases.PracticePlayMovesInstruction;
 		messageText.text = "You have 30 seconds to practice all the moves for free!";
 		
 		instruction.SetActive (true);

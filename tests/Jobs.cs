@@ -36,7 +36,10 @@ public class Jobs : Play
 	[Fact]
 	public void ChooseACheerleader()
 	{
+		((GameObject)Resources.Load("Panel - Store")).SetActive(false);
 		Do("click Play", "wait 1.5", "click 2", "wait 0.1");
+		Assert.True(Shown("Panel - Store(Clone)"));
+		Do("click Store Back", "wait 0.1", "click Select Store", "wait 0.1");
 		Assert.True(Shown("Panel - Store(Clone)"));
 		Do("click Store Back", "wait 0.1", "click 0", "wait 0.5");
 		Assert.False(Shown("Panel - Store(Clone)") || Shown("Stage Select Panel"));
@@ -148,6 +151,7 @@ public class Jobs : Play
 		FinishTutorials();
 		Do("click FM1", "wait 1", "click Tap to Begin", "wait 5");
 		Assert.True(Shown("Move 1/Lock") && Shown("Move 8/Lock") && !Shown("Move 3/Lock"));
+		((GameObject)Resources.Load("Panel - IAP Moves Popup")).SetActive(false);
 		Do("click Move 1", "wait 0.1");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal("Get It!", Text("Moves Price"));
@@ -218,7 +222,7 @@ public class Jobs : Play
 		Assert.True(Clickable("Tap to Begin") && !Shown("Score Bar") && !Shown("Move 1/Lock"));
 		Do("click Tap to Begin");
 		Assert.Equal("00:30", Text("Timer"));
-		Do("click Move 1", "wait 1");
+		Do("click Move 1", "wait 0.5", "click Move 2", "wait 0.5");
 		Assert.Equal("move1", Dancing("Main Player"));
 		Do("wait 19");
 		Assert.Equal("00:10", Text("Timer"));
@@ -333,6 +337,7 @@ public class Jobs : Play
 	{
 		FinishTutorials();
 		Do("wait 300", "click FM1", "wait 1");
+		((GameObject)Resources.Load("Panel - Rate")).SetActive(false);
 		PlayStage();
 		Do("wait 7");
 		Assert.True(Shown("Panel - Rate(Clone)"));

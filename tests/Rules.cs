@@ -56,6 +56,8 @@ public class Rules : Play
 		score.OnMovePerformed(300);
 		Assert.Equal(3, score.starsEarned);
 		Assert.Equal(1f, Score, 3);
+		score.OnBasketTossPerformed();
+		Assert.Equal(500, score.currentActScore);
 		Game.gameState = Game.GameState.Finish;
 		score.OnMovePerformed(100);
 		Assert.Equal(500, score.currentActScore);
@@ -82,6 +84,7 @@ public class Rules : Play
 		ToMap();
 		Assert.Equal("SC_Building_Finals", SpriteOf("Finals"));
 		Do("click Finals", "wait 1");
+		((GameObject)Resources.Load("Panel - Game End")).SetActive(false);
 		PlayStage();
 		Do("wait 7", "click Home", "wait 0.5");
 		Assert.False(Shown("Panel - Game End(Clone)"));
