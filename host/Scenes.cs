@@ -19,7 +19,7 @@ static class Scenes
 	static void Loading()
 	{
 		GameObject global = Go("Global Object");
-		Add<RenneVel>(global);
+		Add<PSDKWrapper>(global);
 		Add<InAppController>(global);
 		Add<GlobalObject>(global);
 	}

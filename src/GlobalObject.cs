@@ -20,6 +20,6 @@ public class GlobalObject : MonoBehaviour
 
 	public void MoreGames ()
 	{
-		RenneVel.Instance.ShowPopup(RenneVel.kMoreAppsKey);
+		PSDKWrapper.Instance.ShowPopup(PSDKWrapper.kMoreAppsKey);
 	}
 }

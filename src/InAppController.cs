@@ -119,7 +119,7 @@ public class InAppController : MonoBehaviour
 		// full version.
 		if (PlayerPrefs.GetInt("NoAds Purchased") == 1)
 		{
-			RenneVel.Instance.HideBannerAds();
+			PSDKWrapper.Instance.HideBannerAds();
 		}
 
 		Game.SaveGameSettings();

@@ -136,9 +136,9 @@ public class MainMenuScreen : MonoBehaviour
 	public void StoreButtonPressed ()
 	{
 		AudioManager.Play("SFX/general_click", 1f);
-		if (RenneVel.Instance && ScreenHandler.instance.stageSelectScreen.activeSelf)
+		if (PSDKWrapper.Instance && ScreenHandler.instance.stageSelectScreen.activeSelf)
 		{
-			RenneVel.LogEvent("Map", false, new string[] { "Clicks", "Store" } );
+			PSDKWrapper.LogEvent("Map", false, new string[] { "Clicks", "Store" } );
 		}
 		GameObject storeWidget = (GameObject)Resources.Load("Panel - Store");
 
@@ -190,9 +190,9 @@ public class MainMenuScreen : MonoBehaviour
 			return;
 		}
 
-		if (RenneVel.Instance)
+		if (PSDKWrapper.Instance)
 		{
-			RenneVel.LogEvent("For_Parents", false, new string[] { "Clicked_From_Scene", GlobalObject.instance.currentSceneName } );
+			PSDKWrapper.LogEvent("For_Parents", false, new string[] { "Clicked_From_Scene", GlobalObject.instance.currentSceneName } );
 		}
 		Application.OpenURL("http://www.tabtale.com/privacy_policy.html");
 	}

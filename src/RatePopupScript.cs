@@ -14,9 +14,9 @@ public class RatePopupScript : MonoBehaviour
 
 	private void Start ()
 	{
-		if (RenneVel.Instance)
+		if (PSDKWrapper.Instance)
 		{
-			RenneVel.LogEvent("Rate_Us_PopUp_Opened", false, new string[] { "Clicked", string.Empty } );
+			PSDKWrapper.LogEvent("Rate_Us_PopUp_Opened", false, new string[] { "Clicked", string.Empty } );
 		}
 		tweenScaleComponent = gameObject.GetComponent<TweenScale>();
 		tweenScaleComponent.PlayForward();
@@ -26,9 +26,9 @@ public class RatePopupScript : MonoBehaviour
 
 	public void DontShowMeAgainClicked ()
 	{
-		if (RenneVel.Instance)
+		if (PSDKWrapper.Instance)
 		{
-			RenneVel.LogEvent("Rate_Us_Do_Not_Show_Again_Button_Click", false, new string[] { "Clicked", string.Empty } );
+			PSDKWrapper.LogEvent("Rate_Us_Do_Not_Show_Again_Button_Click", false, new string[] { "Clicked", string.Empty } );
 		}
 		AudioManager.Play("SFX/general_click_2", 1f);
 		// The box only marks a choice; it is stored when Later is pressed.
@@ -37,9 +37,9 @@ public class RatePopupScript : MonoBehaviour
 
 	public void LaterButtonClicked ()
 	{
-		if (RenneVel.Instance)
+		if (PSDKWrapper.Instance)
 		{
-			RenneVel.LogEvent("Rate_Us_Later_Button_Click", false, new string[] { "Clicked", string.Empty } );
+			PSDKWrapper.LogEvent("Rate_Us_Later_Button_Click", false, new string[] { "Clicked", string.Empty } );
 		}
 		AudioManager.Play("SFX/general_click_2", 1f);
 		if (checkSign.activeSelf)
@@ -51,9 +51,9 @@ public class RatePopupScript : MonoBehaviour
 
 	public void RateButtonClicked ()
 	{
-		if (RenneVel.Instance)
+		if (PSDKWrapper.Instance)
 		{
-			RenneVel.LogEvent("Rate_Us_Now_Button_Click", false, new string[] { "Clicked", string.Empty } );
+			PSDKWrapper.LogEvent("Rate_Us_Now_Button_Click", false, new string[] { "Clicked", string.Empty } );
 		}
 		AudioManager.Play("SFX/general_click_2", 1f);
 		// With no network the popup stays open and the opt-out is not saved.

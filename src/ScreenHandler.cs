@@ -94,8 +94,8 @@ public class ScreenHandler : MonoBehaviour
 	/// so they never interrupt the tutorial.
 	/// </summary>
 	void ShowSceneTransitionInterstitial() {
-		if(RenneVel.Instance && PlayerPrefs.GetInt("NoAds Purchased") != 1 && TutorialStageSelectScreen.IsTutorialFinished()) {
-			RenneVel.Instance.ShowPopup("sceneTransitions");
+		if(PSDKWrapper.Instance && PlayerPrefs.GetInt("NoAds Purchased") != 1 && TutorialStageSelectScreen.IsTutorialFinished()) {
+			PSDKWrapper.Instance.ShowPopup("sceneTransitions");
 		}	
 	}
 	#endregion

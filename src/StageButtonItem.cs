@@ -141,9 +141,9 @@ public class StageButtonItem : MonoBehaviour
 		
 		Game.currentLevelIndex 	= itemIndex;
 		Game.currentStage 		= myStageType;
-		if(RenneVel.Instance)
+		if(PSDKWrapper.Instance)
 		{
-			RenneVel.LogEvent("Map", false, new string[]{ "Clicks", "GamePlay" });
+			PSDKWrapper.LogEvent("Map", false, new string[]{ "Clicks", "GamePlay" });
 		}
 		// Starting a stage from the map always turns the gameplay tutorial off.
 		Game.isTutorialOn = false;

@@ -85,9 +85,9 @@ public class StageSelectScreen : MonoBehaviour
 	#region Public functions
 	public void OnBackButtonPressed()
 	{
-		if(RenneVel.Instance)
+		if(PSDKWrapper.Instance)
 		{
-			RenneVel.LogEvent("Map", false, new string[]{ "Clicks", "Home" });
+			PSDKWrapper.LogEvent("Map", false, new string[]{ "Clicks", "Home" });
 		}
 		AudioManager.Play("SFX/general_click", 1.0f);
 		gameObject.SetActive(false);
@@ -96,9 +96,9 @@ public class StageSelectScreen : MonoBehaviour
 
 	public void CheerleaderShopButtonClicked()
 	{
-		if(RenneVel.Instance)
+		if(PSDKWrapper.Instance)
 		{
-			RenneVel.LogEvent("Map", false, new string[]{ "Clicks", "Clothes_Select" });
+			PSDKWrapper.LogEvent("Map", false, new string[]{ "Clicks", "Clothes_Select" });
 		}
 		// This key stops the map from scrolling to the shop on later visits.
 		PlayerPrefs.SetInt("Uniform Store Visited" , 1);

@@ -17,9 +17,9 @@ public class TutorialUniformPopup  : MonoBehaviour
 	public void OpenStoreButton()
 	{
 		AudioManager.Play("SFX/general_click_2", 1.0f);
-		if(RenneVel.Instance)
+		if(PSDKWrapper.Instance)
 		{
-			RenneVel.LogEvent("Map", false, new string[]{ "Clicks", "Clothes_Select" });
+			PSDKWrapper.LogEvent("Map", false, new string[]{ "Clicks", "Clothes_Select" });
 		}
 		// This uses a different key from the map's shop button, so it does not change how the map
 		// scrolls.

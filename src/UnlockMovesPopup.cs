@@ -72,9 +72,9 @@ public class UnlockMovesPopup : MonoBehaviour {
     public void CloseButtonClicked()
     {
         AudioManager.Play("SFX/general_click_2");
-        if (RenneVel.Instance)
+        if (PSDKWrapper.Instance)
         {
-            RenneVel.LogEvent("GamePlay_Store", false, new string[] { "Clicks", "Close" });
+            PSDKWrapper.LogEvent("GamePlay_Store", false, new string[] { "Clicks", "Close" });
         }
         Time.timeScale = 1f;
         // Pause means it was opened from a locked tap, so play resumes. Finish or Playing means it
@@ -101,9 +101,9 @@ public class UnlockMovesPopup : MonoBehaviour {
     public void UnlockAllMovesButtonClicked()
     {
         AudioManager.Play("SFX/general_click_2");
-        if (RenneVel.Instance)
+        if (PSDKWrapper.Instance)
         {
-            RenneVel.LogEvent("GamePlay_Store", false, new string[] { "Clicks", "Unlock_Moves" });
+            PSDKWrapper.LogEvent("GamePlay_Store", false, new string[] { "Clicks", "Unlock_Moves" });
         }
         // The popup name is passed along with the product id to the purchase call.
         InAppController.instance.PurchaseProduct(InAppController.unlockAllMovesInAppIdentifier , "IAP Moves Popup");
@@ -112,9 +112,9 @@ public class UnlockMovesPopup : MonoBehaviour {
     public void IAPBtnUnlockEverything()
     {
         AudioManager.Play("SFX/general_click_2");
-        if (RenneVel.Instance)
+        if (PSDKWrapper.Instance)
         {
-            RenneVel.LogEvent("GamePlay_Store", false, new string[] { "Clicks", "Unlock_Everything" });
+            PSDKWrapper.LogEvent("GamePlay_Store", false, new string[] { "Clicks", "Unlock_Everything" });
         }
         InAppController.instance.PurchaseProduct(InAppController.unlockEverythingInAppIdentifier , "IAP Moves Popup");
     }

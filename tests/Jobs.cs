@@ -10,7 +10,7 @@ public class Jobs : Play
 	[Fact]
 	public void Launch()
 	{
-		Assert.True(Find("Global Object").GetComponent<RenneVel>() && Find("Global Object").GetComponent<InAppController>() && Find("Global Object").GetComponent<GlobalObject>());
+		Assert.True(Find("Global Object").GetComponent<PSDKWrapper>() && Find("Global Object").GetComponent<InAppController>() && Find("Global Object").GetComponent<GlobalObject>());
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.True(Shown("Main Menu Panel") && Clickable("Play") && Clickable("Store"));
 		Do("click Settings", "wait 1");

@@ -10,13 +10,13 @@ using TabTale.Plugins.PSDK;
 /// this object's own source.
 /// </summary>
 [RequireComponent (typeof (AudioSource))]
-public class RenneVel : MonoBehaviour {
+public class PSDKWrapper : MonoBehaviour {
 
 	/// <summary>
-	/// Set in Awake, so the last RenneVel to wake replaces any earlier one. The static helpers
+	/// Set in Awake, so the last PSDKWrapper to wake replaces any earlier one. The static helpers
 	/// start their coroutines on it.
 	/// </summary>
-	public static RenneVel Instance;
+	public static PSDKWrapper Instance;
 	private const double minAdDelay = 30f;
 	
 	public const string kHasPurchasedAdsRemoval = "hasPurchasedAdsRemoval";
@@ -95,7 +95,7 @@ public class RenneVel : MonoBehaviour {
 
 	#region Utility Coroutine routines	
 	/// <summary>
-	/// Returns null and runs nothing before any RenneVel has woken, so early calls are lost.
+	/// Returns null and runs nothing before any PSDKWrapper has woken, so early calls are lost.
 	/// </summary>
 	public static SGFCoroutine StartSGFCoroutine (IEnumerator routine)
 	{
@@ -122,7 +122,7 @@ public class RenneVel : MonoBehaviour {
 	void Awake()
 	{
 		Instance = this;
-		print("The RenneVel script" + name + " instance = " + Instance);
+		print("The PSDKWrapper script" + name + " instance = " + Instance);
 		// Kept across scene loads so the event subscriptions and ad flags survive scene changes.
 		DontDestroyOnLoad(gameObject);
 
