@@ -69,20 +69,20 @@ public class GameScoreBar : MonoBehaviour {
         float star2Value;
         float star3Value;
 
-        float tempStar1Value;
-        float tempStar2Value;
-        float tempStar3Value;
+        float star1ScoreValue;
+        float star2ScoreValue;
+        float star3ScoreValue;
 
         float currentScore = ScoreManager.instance.currentActScore;
 
-        float tempStar1 = MoveButtonGeneration.instance.currentStar [0];
-        float tempStar2 = MoveButtonGeneration.instance.currentStar [1];
-        float tempStar3 = MoveButtonGeneration.instance.currentStar [2];
+        float star1Fraction = MoveButtonGeneration.instance.currentStar [0];
+        float star2Fraction = MoveButtonGeneration.instance.currentStar [1];
+        float star3Fraction = MoveButtonGeneration.instance.currentStar [2];
 
-        tempStar1Value = ScoreManager.instance.maxScore * tempStar1;
-        tempStar2Value = (ScoreManager.instance.maxScore * tempStar2) - tempStar1Value;
+        star1ScoreValue = ScoreManager.instance.maxScore * star1Fraction;
+        star2ScoreValue = (ScoreManager.instance.maxScore * star2Fraction) - star1ScoreValue;
         // Each is the score width between consecutive star thresholds.
-        tempStar3Value = (ScoreManager.instance.maxScore * tempStar3) - tempStar2Value - tempStar1Value;
+        star3ScoreValue = (ScoreManager.instance.maxScore * star3Fraction) - star2ScoreValue - star1ScoreValue;
 
         star1Value = GameVariables.sliderValueToGet1Star;
         star2Value = GameVariables.sliderValueToGet2Star - star1Value;
@@ -91,16 +91,16 @@ public class GameScoreBar : MonoBehaviour {
         // With maxScore 1000, currentStar 0.5/0.7/0.9 and slider marks 0.3/0.6/1, the widths are
         // 500/200/200 and 0.3/0.3/0.4; a score of 600 fills the first segment and half the second,
         // giving 0.45.
-        float progress1 = Mathf.Clamp01 (currentScore / tempStar1Value) * star1Value;
+        float progress1 = Mathf.Clamp01 (currentScore / star1ScoreValue) * star1Value;
         // Only the excess carries on; currentStar fractions must rise so that no width is zero or
         // negative.
-        currentScore = Mathf.Max (currentScore - tempStar1Value, 0f);
+        currentScore = Mathf.Max (currentScore - star1ScoreValue, 0f);
 
-        float progress2 = Mathf.Clamp01 (currentScore / tempStar2Value) * star2Value;
-        currentScore = Mathf.Max (currentScore - tempStar2Value, 0f);
+        float progress2 = Mathf.Clamp01 (currentScore / star2ScoreValue) * star2Value;
+        currentScore = Mathf.Max (currentScore - star2ScoreValue, 0f);
 
-        float progress3 = Mathf.Clamp01 (currentScore / tempStar3Value) * star3Value;
-        currentScore = Mathf.Max (currentScore - tempStar3Value, 0f);
+        float progress3 = Mathf.Clamp01 (currentScore / star3ScoreValue) * star3Value;
+        currentScore = Mathf.Max (currentScore - star3ScoreValue, 0f);
 
         scorebar.value = progress1 + progress2 + progress3;
     }

@@ -530,10 +530,10 @@ public class PSDKWrapper : MonoBehaviour {
 
 					// Keeps only digits and '.', e.g. "$1.99" gives "1.99", while "1,99 €" gives
 					// "199".
-					string temp = new string(value.Where(itemc => char.IsDigit(itemc) || itemc == '.').ToArray());
-					appsflyerService.ReportPurchase(temp, purchase.isoCurrencySymbol);
+					string price = new string(value.Where(itemc => char.IsDigit(itemc) || itemc == '.').ToArray());
+					appsflyerService.ReportPurchase(price, purchase.isoCurrencySymbol);
 
-					DebugLog("AppsFlyer::ReportPurchase \u00AD " + temp + " " + purchase.isoCurrencySymbol);
+					DebugLog("AppsFlyer::ReportPurchase \u00AD " + price + " " + purchase.isoCurrencySymbol);
 				}
 				catch (Exception ex) {
 					Debug.LogException(ex);

@@ -41,13 +41,13 @@ public class PlayerScript : MonoBehaviour {
 	void SetHairAndDress(){
 		// Three hair styles by default, four once a purchase key is present; the index picks from
 		// hairs, so that array needs at least that many entries.
-		int[] tempArray  = { 0,1,2 };
+		int[] playerIndexes  = { 0,1,2 };
 
 		if(PlayerPrefs.HasKey("Players Purchased") || PlayerPrefs.HasKey("Mystery Purchased")){
-			tempArray  = new int[4];
+			playerIndexes  = new int[4];
 			
 			for(int i=0;i<4;i++){
-				tempArray[i] = i;
+				playerIndexes[i] = i;
 			}
 		}
 
@@ -55,22 +55,22 @@ public class PlayerScript : MonoBehaviour {
 			myPlayerIndex = Game.currentPlayerIndex;
 		}
 		else if(name == "Player 0"){
-			int[] tempArray1  = { Game.currentPlayerIndex } ;//All these indexes should be unique
+			int[] excludedIndexes  = { Game.currentPlayerIndex } ;//All these indexes should be unique
 
-			myPlayerIndex = MyUtility.GetRandomNumber(tempArray,tempArray1);
+			myPlayerIndex = MyUtility.GetRandomNumber(playerIndexes,excludedIndexes);
 		}
 		else if(name == "Player 1"){
 			// Player 1 reads Player 0's index, so it relies on Player 0's Start having run first.
-			int[] tempArray1  = { Game.currentPlayerIndex , PlayerManager.instance.player0.GetComponent<PlayerScript>().myPlayerIndex, } ;//All these indexes should be unique
+			int[] excludedIndexes  = { Game.currentPlayerIndex , PlayerManager.instance.player0.GetComponent<PlayerScript>().myPlayerIndex, } ;//All these indexes should be unique
 
-			myPlayerIndex = MyUtility.GetRandomNumber(tempArray, tempArray1);
+			myPlayerIndex = MyUtility.GetRandomNumber(playerIndexes, excludedIndexes);
 		}
 
 		//set the dress material
 		string path = "Outfits/" + Game.currentOutfitIndex.ToString();
 		hairs[myPlayerIndex].SetActive(true);
-		Texture2D material = Resources.Load(path) as Texture2D;
-		bodyMeshRenderer.material.mainTexture = material;
+		Texture2D texture = Resources.Load(path) as Texture2D;
+		bodyMeshRenderer.material.mainTexture = texture;
 	}
 
 	void AddHandTrail(){

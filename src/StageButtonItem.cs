@@ -104,15 +104,15 @@ public class StageButtonItem : MonoBehaviour
 		// AddComponent is called each time this runs, so GetComponent can return an older tween if
 		// one already exists.
 		gameObject.AddComponent<TweenPosition>();
-		TweenPosition tweenScalescript = gameObject.GetComponent<TweenPosition>();
-		tweenScalescript.duration = 0.3f;
+		TweenPosition tweenPosition = gameObject.GetComponent<TweenPosition>();
+		tweenPosition.duration = 0.3f;
 		Vector3 originalPosition = transform.localPosition;
-		tweenScalescript.style = UITweener.Style.PingPong;
-		tweenScalescript.animationCurve = AnimationCurve.EaseInOut(0, 0, 1, 1);
+		tweenPosition.style = UITweener.Style.PingPong;
+		tweenPosition.animationCurve = AnimationCurve.EaseInOut(0, 0, 1, 1);
 		// It bobs 5 units above and below the position at call time, in ping-pong, with 0.3 s per
 		// leg.
-		tweenScalescript.from = new Vector3(originalPosition.x, originalPosition.y - 5 ,originalPosition.z);
-		tweenScalescript.to = new Vector3(originalPosition.x, originalPosition.y + 5, originalPosition.z);
+		tweenPosition.from = new Vector3(originalPosition.x, originalPosition.y - 5 ,originalPosition.z);
+		tweenPosition.to = new Vector3(originalPosition.x, originalPosition.y + 5, originalPosition.z);
 	}
 	#endregion
 	

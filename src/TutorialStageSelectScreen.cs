@@ -267,13 +267,13 @@ public class TutorialStageSelectScreen : MonoBehaviour
 		// Each call adds another TweenPosition, and GetComponent then sets up the first one on the
 		// button.
 		currentButton.AddComponent<TweenPosition>();
-		TweenPosition tweenScalescript = currentButton.GetComponent<TweenPosition>();
-		tweenScalescript.duration = 0.3f;
+		TweenPosition tweenPosition = currentButton.GetComponent<TweenPosition>();
+		tweenPosition.duration = 0.3f;
 		Vector3 originalPosition = currentButton.transform.localPosition;
-		tweenScalescript.style = UITweener.Style.PingPong;
-		tweenScalescript.animationCurve = AnimationCurve.EaseInOut(0, 0, 1, 1);
-		tweenScalescript.from = new Vector3(originalPosition.x, originalPosition.y - 5 ,originalPosition.z);
-		tweenScalescript.to = new Vector3(originalPosition.x, originalPosition.y + 5, originalPosition.z);
+		tweenPosition.style = UITweener.Style.PingPong;
+		tweenPosition.animationCurve = AnimationCurve.EaseInOut(0, 0, 1, 1);
+		tweenPosition.from = new Vector3(originalPosition.x, originalPosition.y - 5 ,originalPosition.z);
+		tweenPosition.to = new Vector3(originalPosition.x, originalPosition.y + 5, originalPosition.z);
 	}
 	
 	
