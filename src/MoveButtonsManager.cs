@@ -80,6 +80,6 @@ public class MoveButtonsManager : MonoBehaviour {
     {
         // Overlay fill drains as moves are made since the last toss; e.g. 3 of 5 moves leaves 0.4
         // filled.
-        basketTossButton.overlay.GetComponent<UISprite>().fillAmount = 1 - (float)ScoreManager.instance.noOfMovePerformedAfterBT / (float)GameVariables.movesCountToEnableBasketToss;
+        basketTossButton.overlay.GetComponent<UISprite>().fillAmount = 1 - (float)ScoreManager.instance.noOfMovePerformedAfterBT / GameVariables.movesCountToEnableBasketToss;
     }
 }

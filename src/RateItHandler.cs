@@ -4,10 +4,6 @@ using Prime31;
 public class RateItHandler : MonoBehaviour
 {
 	private static float lastShown;
-	
-	static RateItHandler()
-	{
-	}
 
 	public static void Init()
 	{

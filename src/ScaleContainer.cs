@@ -9,7 +9,7 @@ public class ScaleContainer : MonoBehaviour
 	void Start () 
 	{
 		// Horizontal scale is 1 when the screen is 3:2; for a 16:9 screen it is about 1.185.
-		float aspectRatio = (float)Screen.width/ (float)Screen.height;
+		float aspectRatio = (float)Screen.width/ Screen.height;
 		transform.localScale = new Vector3(aspectRatio/1.5f,1,1);
 	}
 }

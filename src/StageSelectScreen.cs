@@ -56,7 +56,7 @@ public class StageSelectScreen : MonoBehaviour
 	private IEnumerator ShowCongratulationPopup()
 	{
 		yield return new WaitForSeconds(1.0f);
-		GameObject congratulationPopup = ((GameObject)Resources.Load("Panel - Game End")) as GameObject;
+		GameObject congratulationPopup = (GameObject)Resources.Load("Panel - Game End");
 		congratulationPopup = NGUITools.AddChild(GameObject.FindGameObjectWithTag("Root"), congratulationPopup);
 		congratulationPopup.SetActive(true);
 	}
