@@ -95,7 +95,7 @@ public class ScreenHandler : MonoBehaviour
 	/// </summary>
 	void ShowSceneTransitionInterstitial() {
 		if(PSDKWrapper.Instance && PlayerPrefs.GetInt("NoAds Purchased") != 1 && TutorialStageSelectScreen.IsTutorialFinished()) {
-			PSDKWrapper.Instance.ShowPopup("sceneTransitions");
+			PSDKWrapper.Instance.ShowPopup(PSDKWrapper.kInterstitialKey);
 		}	
 	}
 	#endregion
