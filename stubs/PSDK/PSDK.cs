@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-namespace TabTale.Plugins.Ads { }
-
 namespace TabTale.Plugins.PSDK
 {
 	public enum PSDKAudienceMode { CHILDREN }
